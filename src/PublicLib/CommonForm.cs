@@ -247,7 +247,7 @@ namespace PublicLib
             this.m_FooterMax,
             this.m_FooterMin,
             this.m_FooterCount,
-            this.m_FooterMin,
+            this.m_FooterAvg,
             this.m_FooterNone,
             this.m_ExcelSave});
 
@@ -332,7 +332,7 @@ namespace PublicLib
             // m_Split
             // 
             m_Split.Caption = "화면분리";
-            m_SplitVert.Tag = "COMMON_BAR_ITEM_SPLIT";
+            m_Split.Tag = "COMMON_BAR_ITEM_SPLIT";
             m_Split.Id = 2;
             m_Split.ItemLinks.Add(m_SplitHorz);
             m_Split.ItemLinks.Add(m_SplitVert);

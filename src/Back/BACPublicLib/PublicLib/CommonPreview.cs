@@ -216,6 +216,42 @@ namespace PublicLib
 
                         this.Cursor = Cursors.WaitCursor;
 
+                        // 파일
+                        string filename = PublicLib.ConstClass._TEMP_PATH + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + ".pdf";
+                        (documentViewer_Preview.DocumentSource as XtraReport).ExportToPdf(filename);
+
+                        Application.DoEvents();
+                        XtraMessageBox.Show(filename);
+
+                        SendMail(this, form, filename);
+                    }
+                    
+                }
+                catch (Exception ex)
+                {
+                    this.Cursor = Cursors.Arrow;
+                    MessageBox.Show(ex.Message);
+                }
+            };
+            #endregion
+
+            /* ------------------------------------------------------------------------------------------------------------- */
+            /* 팩스준비                                                                                                      */
+            /* ------------------------------------------------------------------------------------------------------------- */
+            #region 팩스준비 이벤트
+            simpleButton_Fax.Click += (sender, e) =>
+            {
+                if (MessageBox.Show("팩스를 전송하시겠습니까?", "팩스 발송", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+                m_SendType = "FAX";
+                this.DialogResult = DialogResult.Yes;
+                this.Close();
+            };
+            #endregion
+        }
+
+        // 메일 발송 (작성 메일, 출력물 첨부 메일 공용)
+        public static void SendMail(Control owner, EMailForm form, string filename)
+        {
                         AegisImplicitMail.MimeMailMessage mail = new AegisImplicitMail.MimeMailMessage();
                         mail.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(form.textEdit_Subject.Text.Trim(), Encoding.UTF8, "text/html"));
                         mail.IsBodyHtml = false;
@@ -236,13 +272,6 @@ namespace PublicLib
                         }
 
                         for (int i = 0; i < form.listView_TO.Items.Count; i++) mail.To.Add(new AegisImplicitMail.MimeMailAddress(form.listView_TO.Items[i].Text.Trim()));
-
-                        // 파일
-                        string filename = PublicLib.ConstClass._TEMP_PATH + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + ".pdf";
-                        (documentViewer_Preview.DocumentSource as XtraReport).ExportToPdf(filename);
-
-                        Application.DoEvents();
-                        XtraMessageBox.Show(filename);
 
                         AegisImplicitMail.MimeAttachment attFile = new AegisImplicitMail.MimeAttachment(filename);
                         Application.DoEvents();
@@ -283,7 +312,7 @@ namespace PublicLib
                             smtp.AuthenticationMode = AegisImplicitMail.AuthenticationType.Base64;
                             smtp.SendCompleted += (sendere, ee) =>
                             {
-                                this.Cursor = Cursors.Arrow;
+                                owner.Cursor = Cursors.Arrow;
                                 if (ee.UserState != null) Console.Out.WriteLine(ee.UserState.ToString());
                                 if (ee.Error != null)
                                     MessageBox.Show(ee.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -292,29 +321,6 @@ namespace PublicLib
                             };
                             smtp.SendMail(mail);
                         }
-                    }
-                    
-                }
-                catch (Exception ex)
-                {
-                    this.Cursor = Cursors.Arrow;
-                    MessageBox.Show(ex.Message);
-                }
-            };
-            #endregion
-
-            /* ------------------------------------------------------------------------------------------------------------- */
-            /* 팩스준비                                                                                                      */
-            /* ------------------------------------------------------------------------------------------------------------- */
-            #region 팩스준비 이벤트
-            simpleButton_Fax.Click += (sender, e) =>
-            {
-                if (MessageBox.Show("팩스를 전송하시겠습니까?", "팩스 발송", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-                m_SendType = "FAX";
-                this.DialogResult = DialogResult.Yes;
-                this.Close();
-            };
-            #endregion
         }
 
         public void SetH1Report(XtraReport report)
@@ -322,7 +328,7 @@ namespace PublicLib
             this.documentViewer_Preview.DocumentSource = report;
         }
 
-        string getEncodeDisplayName(string str)
+        static string getEncodeDisplayName(string str)
         {
             //UTF-8로 base64인코딩해서 작성
             //메일 보내는 사람이름(한글지원)

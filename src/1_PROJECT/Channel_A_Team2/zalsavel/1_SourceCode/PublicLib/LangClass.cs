@@ -110,6 +110,15 @@ namespace PublicLib
 
             string menu_file = form.GetType().Namespace;
             string menu_class = form.Name;
+
+            CommonForm common = form as CommonForm;
+            if (common == null)
+                return;
+
+            common.ChangeTitle();
+            common.ChangeLocale();
+            foreach (DevExpress.XtraBars.BarItem item in common.m_BarManager.Items)
+                item.Caption = GetString(menu_file, menu_class, UtilClass.toStr(item.Tag, ""), item.Caption);
         }
 
 
