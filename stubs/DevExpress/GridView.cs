@@ -257,7 +257,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 DataGridViewColumn column = Grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == value);
                 if (column == null || Grid.Rows.Count == 0) return;
+                List<DataGridViewRow> selected = Grid.SelectionMode == DataGridViewSelectionMode.FullRowSelect ? Grid.SelectedRows.Cast<DataGridViewRow>().ToList() : null;
                 Grid.CurrentCell = Grid[column.Index, Grid.CurrentCell == null ? 0 : Grid.CurrentCell.RowIndex];
+                if (selected == null) return;
+                Grid.ClearSelection();
+                foreach (DataGridViewRow row in selected) row.Selected = true;
             }
         }
 
@@ -455,6 +459,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void OptionsChanged()
         {
             if (updating > 0 || GridControl == null) return;
+            DataRow focused = GetFocusedDataRow();
+            GridColumn focusedColumn = FocusedColumn;
             updating++;
             Grid.EndEdit();
             Grid.Columns.Clear();
@@ -501,6 +507,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             footer.Visible = OptionsView.ShowFooter;
             updating--;
             RefreshRows();
+            Refocus(focused, focusedColumn);
+        }
+
+        private void Refocus(DataRow row, GridColumn column)
+        {
+            if (row != null) FocusedRowHandle = dataRows.IndexOf(row);
+            if (column != null) FocusedColumn = column;
         }
 
         internal void RefreshRows()
@@ -508,7 +521,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (updating > 0 || dataUpdating > 0 || GridControl == null) return;
             updating++;
             DataRow focused = GetFocusedDataRow();
-            int focusedColumn = Grid.CurrentCell == null ? -1 : Grid.CurrentCell.ColumnIndex;
+            GridColumn focusedColumn = FocusedColumn;
+            List<DataRow> selected = GetSelectedRows().Select(GetDataRow).ToList();
             IEnumerable<DataRow> rows = GridControl.DataSource is DataView
                 ? ((DataView)GridControl.DataSource).Cast<DataRowView>().Select(v => v.Row)
                 : table == null ? Enumerable.Empty<DataRow>() : table.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted);
@@ -551,8 +565,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                 displayRows.Add(handle);
             }
             updating--;
-            if (focused != null) FocusedRowHandle = dataRows.IndexOf(focused);
-            if (focusedColumn >= 0 && focusedColumn < Grid.Columns.Count && Grid.CurrentCell != null) Grid.CurrentCell = Grid[focusedColumn, Grid.CurrentCell.RowIndex];
+            Refocus(focused, focusedColumn);
+            if (selected.Count > 0 && Grid.SelectionMode == DataGridViewSelectionMode.FullRowSelect)
+            {
+                Grid.ClearSelection();
+                foreach (int index in selected.Select(r => displayRows.IndexOf(dataRows.IndexOf(r))).Where(i => i >= 0)) Grid.Rows[index].Selected = true;
+            }
             footer.Invalidate();
         }
 

@@ -21,7 +21,7 @@ namespace PublicLib
 
         public void setPopupInitial()
         {
-            DataTable layoutLoad = ConstClass._MAIN.loadLayout(base.GetType().Name, base.GetType().Name);
+            DataTable layoutLoad = ConstClass._MAIN.loadLayout(base.GetType().Namespace, base.Name);
             if (layoutLoad != null)
             {
                 for (int i = 0; i < layoutLoad.Rows.Count; i++)
