@@ -95,10 +95,11 @@ namespace DevExpress.XtraEditors
     {
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
+        // a button that takes no focus stays out of the tab order
         public bool AllowFocus
         {
-            get { return GetStyle(ControlStyles.Selectable); }
-            set { SetStyle(ControlStyles.Selectable, value); }
+            get { return TabStop; }
+            set { TabStop = value; }
         }
     }
 

@@ -21,35 +21,53 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.DocumentView
 {
+    // paper (portrait size in hundredths of an inch), orientation and margins: no printer is needed to hold them
+    public class DocumentPageSettings
+    {
+        public static readonly Dictionary<PaperKind, Size> Papers = new Dictionary<PaperKind, Size> {
+            { PaperKind.A4, new Size(827, 1169) }, { PaperKind.A3, new Size(1169, 1654) }, { PaperKind.B5, new Size(717, 1012) },
+            { PaperKind.Letter, new Size(850, 1100) }, { PaperKind.Legal, new Size(850, 1400) } };
+
+        public PaperKind PaperKind { get; set; } = PaperKind.A4;
+        public bool Landscape { get; set; }
+        public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
+        public Size PaperSize { get { return Papers[PaperKind]; } }
+        // the page as it lies, landscape or not
+        public Size PageSize { get { return Landscape ? new Size(PaperSize.Height, PaperSize.Width) : PaperSize; } }
+    }
+
     public class Document
     {
         public string Title { get; set; } = "";
         public List<string[]> Rows { get; } = new List<string[]>();
-        public PageSettings PageSettings { get; } = new PageSettings { PaperSize = new PaperSize("A4", 827, 1169), Margins = new Margins(100, 100, 100, 100) };
+        public DocumentPageSettings PageSettings { get; } = new DocumentPageSettings();
 
-        // lines of the document as they fall on pages: the title and the first row (the captions) head each page
-        public List<List<string>> Pages()
+        // the rows as they fall on pages, each page headed by the title and the first row (the captions)
+        public List<List<string[]>> Pages()
         {
-            int[] widths = new int[Rows.Count == 0 ? 0 : Rows.Max(r => r.Length)];
-            foreach (string[] row in Rows)
-                for (int i = 0; i < row.Length; i++) widths[i] = Math.Max(widths[i], Math.Min(40, (row[i] ?? "").Length));
-            List<string> lines = Rows.Select(r => string.Join("  ", r.Select((c, i) => Cut(c ?? "", widths[i]).PadRight(widths[i])))).Select(l => l.TrimEnd()).ToList();
-            PaperSize paper = PageSettings.PaperSize;
-            int height = (PageSettings.Landscape ? paper.Width : paper.Height) - PageSettings.Margins.Top - PageSettings.Margins.Bottom;
+            int height = PageSettings.PageSize.Height - PageSettings.Margins.Top - PageSettings.Margins.Bottom;
             int perPage = Math.Max(3, height / 17 - 2);
-            List<List<string>> pages = new List<List<string>>();
-            List<string> head = new List<string>();
-            if (Title != "") head.Add(Title);
-            if (lines.Count > 0) head.Add(lines[0]);
-            for (int i = 1; i < lines.Count || pages.Count == 0; i += perPage)
-                pages.Add(head.Concat(lines.Skip(i).Take(perPage)).ToList());
+            List<string[]> head = new List<string[]>();
+            if (Title != "") head.Add(new[] { Title });
+            if (Rows.Count > 0) head.Add(Rows[0]);
+            List<List<string[]>> pages = new List<List<string[]>>();
+            for (int i = 1; i < Rows.Count || pages.Count == 0; i += perPage)
+                pages.Add(head.Concat(Rows.Skip(i).Take(perPage)).ToList());
             return pages;
         }
 
-        private static string Cut(string text, int width)
+        // the pages as text lines, each column padded to its widest cell (a wide character counts twice)
+        public List<List<string>> PageLines()
         {
-            return text.Length > width ? text.Substring(0, width) : text;
+            int[] widths = new int[Rows.Count == 0 ? 0 : Rows.Max(r => r.Length)];
+            foreach (string[] row in Rows)
+                for (int i = 0; i < row.Length; i++) widths[i] = Math.Max(widths[i], Width(row[i]));
+            return Pages().Select(p => p.Select(r => r.Length == 1 && r[0] == Title && Title != "" ? Title
+                : string.Concat(r.Select((c, i) => (c ?? "") + new string(' ', widths[i] - Width(c) + 2))).TrimEnd()).ToList()).ToList();
         }
+
+        public static bool IsWide(char c) { return c >= 0x1100 && (c <= 0x115F || (c >= 0x2E80 && c <= 0xA4CF) || (c >= 0xAC00 && c <= 0xD7A3) || (c >= 0xF900 && c <= 0xFAFF) || (c >= 0xFF00 && c <= 0xFF60)); }
+        public static int Width(string text) { return (text ?? "").Sum(c => IsWide(c) ? 2 : 1); }
     }
 }
 
@@ -80,10 +98,9 @@ namespace DevExpress.Printing
     {
         public static void Write(string path, Document document)
         {
-            PaperSize paper = document.PageSettings.PaperSize;
-            bool landscape = document.PageSettings.Landscape;
-            int w = (landscape ? paper.Height : paper.Width) * 72 / 100, h = (landscape ? paper.Width : paper.Height) * 72 / 100;
-            List<List<string>> pages = document.Pages();
+            Size size = document.PageSettings.PageSize;
+            int w = size.Width * 72 / 100, h = size.Height * 72 / 100;
+            List<List<string>> pages = document.PageLines();
             List<string> objects = new List<string>();
             int pagesObj = 2, fontObj = 3, first = 6;
             StringBuilder cmap = new StringBuilder("/CIDInit /ProcSet findresource begin 12 dict begin begincmap /CMapName /UCS2 def 1 begincodespacerange <0000> <FFFF> endcodespacerange\n256 beginbfrange\n");
@@ -92,7 +109,7 @@ namespace DevExpress.Printing
             objects.Add("<< /Type /Catalog /Pages 2 0 R >>");
             objects.Add("<< /Type /Pages /Count " + pages.Count + " /Kids [" + string.Join(" ", pages.Select((p, i) => (first + i * 2) + " 0 R")) + "] >>");
             objects.Add("<< /Type /Font /Subtype /Type0 /BaseFont /NanumGothicCoding /Encoding /Identity-H /DescendantFonts [4 0 R] /ToUnicode 5 0 R >>");
-            objects.Add("<< /Type /Font /Subtype /CIDFontType2 /BaseFont /NanumGothicCoding /CIDSystemInfo << /Registry (Adobe) /Ordering (Identity) /Supplement 0 >> /FontDescriptor << /Type /FontDescriptor /FontName /NanumGothicCoding /Flags 33 /FontBBox [0 -200 600 800] /ItalicAngle 0 /Ascent 800 /Descent -200 /CapHeight 700 /StemV 80 >> /DW 600 /CIDToGIDMap /Identity >>");
+            objects.Add("<< /Type /Font /Subtype /CIDFontType2 /BaseFont /NanumGothicCoding /CIDSystemInfo << /Registry (Adobe) /Ordering (Identity) /Supplement 0 >> /FontDescriptor << /Type /FontDescriptor /FontName /NanumGothicCoding /Flags 33 /FontBBox [0 -200 1000 800] /ItalicAngle 0 /Ascent 800 /Descent -200 /CapHeight 700 /StemV 80 >> /DW 500 /W [4352 4447 1000 11904 42191 1000 44032 55203 1000 63744 64255 1000 65280 65376 1000] /CIDToGIDMap /Identity >>");
             objects.Add(Stream(cmap.ToString()));
             foreach (List<string> page in pages)
             {
@@ -159,8 +176,7 @@ namespace DevExpress.XtraPrinting
         {
             new XElement("Document", new XAttribute("Title", document.Title),
                 new XAttribute("Landscape", document.PageSettings.Landscape),
-                new XAttribute("PaperKind", document.PageSettings.PaperSize.Kind), new XAttribute("PaperName", document.PageSettings.PaperSize.PaperName),
-                new XAttribute("PaperWidth", document.PageSettings.PaperSize.Width), new XAttribute("PaperHeight", document.PageSettings.PaperSize.Height),
+                new XAttribute("PaperKind", document.PageSettings.PaperKind),
                 document.Rows.Select(r => new XElement("Row", r.Select(c => new XElement("Cell", c ?? "")))))
                 .Save(filePath);
         }
@@ -170,7 +186,7 @@ namespace DevExpress.XtraPrinting
             XElement root = XDocument.Load(filePath).Root;
             Document loaded = new Document { Title = (string)root.Attribute("Title") };
             loaded.PageSettings.Landscape = (bool)root.Attribute("Landscape");
-            loaded.PageSettings.PaperSize = new PaperSize((string)root.Attribute("PaperName"), (int)root.Attribute("PaperWidth"), (int)root.Attribute("PaperHeight"));
+            loaded.PageSettings.PaperKind = (PaperKind)Enum.Parse(typeof(PaperKind), (string)root.Attribute("PaperKind"));
             loaded.Rows.AddRange(root.Elements("Row").Select(r => r.Elements("Cell").Select(c => c.Value).ToArray()));
             Document = loaded;
         }
@@ -187,7 +203,7 @@ namespace DevExpress.XtraPrinting
         // the printer is a device: printing writes the pages' lines to standard output
         public void Print()
         {
-            List<List<string>> pages = document.Pages();
+            List<List<string>> pages = document.PageLines();
             for (int i = 0; i < pages.Count; i++)
             {
                 Console.Out.WriteLine("--- page " + (i + 1) + "/" + pages.Count + " ---");
@@ -202,10 +218,29 @@ namespace DevExpress.XtraPrinting
                 if (dialog.ShowDialog() == DialogResult.OK) Print();
         }
 
+        // the page setup dialog (Windows Forms' own needs an installed printer): paper, orientation, margins
         public void ShowPageSetupDialog()
         {
-            using (PageSetupDialog dialog = new PageSetupDialog { PageSettings = document.PageSettings, PrinterSettings = new PrinterSettings() })
-                if (dialog.ShowDialog() == DialogResult.OK) Document = document;
+            DocumentPageSettings settings = document.PageSettings;
+            using (Form dialog = new Form { Text = "Page Setup", FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(260, 150), MinimizeBox = false, MaximizeBox = false })
+            {
+                ComboBox paper = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(90, 10), Width = 150 };
+                paper.Items.AddRange(DocumentPageSettings.Papers.Keys.Cast<object>().ToArray());
+                paper.SelectedItem = settings.PaperKind;
+                CheckBox landscape = new CheckBox { Text = "Landscape", Checked = settings.Landscape, Location = new Point(90, 40), AutoSize = true };
+                NumericUpDown margin = new NumericUpDown { Maximum = 300, Value = settings.Margins.Left, Location = new Point(90, 70), Width = 70 };
+                Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(90, 110) };
+                Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(170, 110) };
+                dialog.Controls.AddRange(new Control[] { new Label { Text = "Paper", Location = new Point(10, 13), AutoSize = true }, paper, landscape,
+                    new Label { Text = "Margins", Location = new Point(10, 73), AutoSize = true }, margin, ok, cancel });
+                dialog.AcceptButton = ok;
+                dialog.CancelButton = cancel;
+                if (dialog.ShowDialog() != DialogResult.OK) return;
+                settings.PaperKind = (PaperKind)paper.SelectedItem;
+                settings.Landscape = landscape.Checked;
+                settings.Margins = new Margins((int)margin.Value, (int)margin.Value, (int)margin.Value, (int)margin.Value);
+                Document = document;
+            }
         }
     }
 
@@ -224,8 +259,7 @@ namespace DevExpress.XtraPrinting
         {
             Document document = new Document { Title = string.Join("  ", ((PageHeaderFooter)PageHeaderFooter).Header.Content.Where(c => !string.IsNullOrEmpty(c))) };
             document.PageSettings.Landscape = Landscape;
-            if (PaperKind != PaperKind.A4)
-                document.PageSettings.PaperSize = new PrinterSettings().PaperSizes.Cast<PaperSize>().FirstOrDefault(p => p.Kind == PaperKind) ?? document.PageSettings.PaperSize;
+            if (DocumentPageSettings.Papers.ContainsKey(PaperKind)) document.PageSettings.PaperKind = PaperKind;
             GridView view = ((GridControl)Component).MainView as GridView;
             List<GridColumn> columns = view.ShownColumns();
             document.Rows.Add(columns.Select(c => c.Caption).ToArray());
@@ -297,9 +331,8 @@ namespace DevExpress.XtraPrinting.Preview
 
         private Size PageSize()
         {
-            PageSettings settings = printingSystem.Document.PageSettings;
-            int w = settings.PaperSize.Width, h = settings.PaperSize.Height;
-            return settings.Landscape ? new Size((int)(h * zoom), (int)(w * zoom)) : new Size((int)(w * zoom), (int)(h * zoom));
+            Size page = printingSystem.Document.PageSettings.PageSize;
+            return new Size((int)(page.Width * zoom), (int)(page.Height * zoom));
         }
 
         private void Relayout()
@@ -316,18 +349,31 @@ namespace DevExpress.XtraPrinting.Preview
             if (printingSystem == null) return;
             Size page = PageSize();
             Margins margins = printingSystem.Document.PageSettings.Margins;
-            using (Font font = new Font(FontFamily.GenericMonospace, 9f * zoom))
+            using (Font font = new Font(Font.FontFamily, 9f * zoom))
             {
+                List<float> columns = new List<float>();
+                foreach (string[] row in printingSystem.Document.Rows)
+                    for (int i = 0; i < row.Length; i++)
+                    {
+                        if (columns.Count <= i) columns.Add(0);
+                        columns[i] = Math.Max(columns[i], e.Graphics.MeasureString(row[i] ?? "", font).Width + 12 * zoom);
+                    }
                 int top = 20 + AutoScrollPosition.Y;
-                foreach (List<string> lines in printingSystem.Document.Pages())
+                foreach (List<string[]> rows in printingSystem.Document.Pages())
                 {
                     Rectangle rect = new Rectangle(20 + AutoScrollPosition.X, top, page.Width, page.Height);
                     e.Graphics.FillRectangle(Brushes.White, rect);
                     e.Graphics.DrawRectangle(Pens.Black, rect);
                     float y = rect.Top + margins.Top * zoom;
-                    foreach (string line in lines)
+                    foreach (string[] row in rows)
                     {
-                        e.Graphics.DrawString(line, font, Brushes.Black, rect.Left + margins.Left * zoom, y);
+                        float x = rect.Left + margins.Left * zoom;
+                        bool title = row.Length == 1 && row[0] == printingSystem.Document.Title;
+                        for (int i = 0; i < row.Length; i++)
+                        {
+                            e.Graphics.DrawString(row[i], font, Brushes.Black, title ? rect.Left + (rect.Width - e.Graphics.MeasureString(row[i], font).Width) / 2 : x, y);
+                            x += i < columns.Count ? columns[i] : 0;
+                        }
                         y += 17 * zoom;
                     }
                     top += page.Height + 20;

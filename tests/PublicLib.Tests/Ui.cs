@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -47,19 +48,36 @@ namespace PublicLib.Tests
         {
             List<string> texts = new List<string>();
             HashSet<Form> done = new HashSet<Form>();
-            Timer timer = new Timer { Interval = 100 };
+            Exception error = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !done.Contains(f)).ToList())
                 {
                     string text = MessageText(form);
                     if (text != null) texts.Add(text);
-                    if (handle(form)) done.Add(form);
+                    try
+                    {
+                        if (handle(form)) done.Add(form);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                        done.Add(form);
+                        form.DialogResult = DialogResult.Cancel;
+                    }
                 }
             };
+            ThreadExceptionEventHandler failed = (s, e) => error = e.Exception;
+            Application.ThreadException += failed;
             timer.Start();
             try { act(); }
-            finally { timer.Dispose(); }
+            finally
+            {
+                timer.Dispose();
+                Application.ThreadException -= failed;
+            }
+            if (error != null) throw new Exception("dialog: " + error.Message + " in " + string.Join(", ", done.Select(f => f.GetType().Name + ":" + string.Join("/", All(f).Select(c => c.GetType().Name + "'" + c.Text + "'")))), error);
             return texts;
         }
 
@@ -80,8 +98,8 @@ namespace PublicLib.Tests
         // a file dialog given a file name and accepted
         public static bool ChooseFile(Form form, string path)
         {
-            ComboBox name = All(form).OfType<ComboBox>().FirstOrDefault(c => c.Name == "fileNameComboBox" || c.Parent == form);
-            Button ok = All(form).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open" || b.Text == "OK" || b.Text == "&Save" || b.Text == "&Open");
+            ComboBox name = All(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+            Button ok = All(form).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open");
             name.Text = path;
             ok.PerformClick();
             return true;
