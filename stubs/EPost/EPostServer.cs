@@ -20,7 +20,7 @@ namespace EPost
         public EPostServer(int port)
         {
             listener = new TcpListener(IPAddress.Loopback, port);
-            addresses = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(EPostServer).Assembly.Location), "addresses.txt"), Encoding.UTF8)
+            addresses = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "addresses.txt"), Encoding.UTF8)
                 .Where(l => l.Trim() != "" && !l.StartsWith("#")).Select(l => l.Split('\t')).ToArray();
         }
 

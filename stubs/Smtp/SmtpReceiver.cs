@@ -19,13 +19,15 @@ namespace Smtp
         private readonly bool implicitTls;
         private readonly string folder;
         private readonly X509Certificate2 certificate;
+        // the message's bytes as they come, 8-bit text included
+        private static readonly Encoding Bytes = Encoding.GetEncoding("ISO-8859-1");
 
         public SmtpReceiver(int port, bool implicitTls, string folder)
         {
             this.implicitTls = implicitTls;
             this.folder = folder;
             Directory.CreateDirectory(folder);
-            certificate = new X509Certificate2(Path.Combine(Path.GetDirectoryName(typeof(SmtpReceiver).Assembly.Location), "localhost.pfx"), "localhost");
+            certificate = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "localhost.pfx"), "localhost");
             listener = new TcpListener(IPAddress.Loopback, port);
         }
 
@@ -59,7 +61,7 @@ namespace Smtp
                 {
                     Stream stream = client.GetStream();
                     if (implicitTls) stream = Secure(stream);
-                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    StreamReader reader = new StreamReader(stream, Bytes);
                     Action<string> reply = text => { byte[] b = Encoding.ASCII.GetBytes(text + "\r\n"); stream.Write(b, 0, b.Length); stream.Flush(); };
                     reply("220 localhost ESMTP");
                     StringBuilder message = null;
@@ -74,7 +76,7 @@ namespace Smtp
                         {
                             reply("220 ready");
                             stream = Secure(stream);
-                            reader = new StreamReader(stream, Encoding.ASCII);
+                            reader = new StreamReader(stream, Bytes);
                         }
                         else if (command.StartsWith("AUTH LOGIN"))
                         {
@@ -95,7 +97,7 @@ namespace Smtp
                             reply("354 end with .");
                             while ((line = reader.ReadLine()) != null && line != ".")
                                 message.Append(line.StartsWith("..") ? line.Substring(1) : line).Append("\r\n");
-                            File.WriteAllText(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd_HHmmssfff_") + Guid.NewGuid().ToString("N") + ".eml"), message.ToString(), Encoding.ASCII);
+                            File.WriteAllText(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd_HHmmssfff_") + Guid.NewGuid().ToString("N") + ".eml"), message.ToString(), Bytes);
                             reply("250 queued");
                         }
                         else if (command == "QUIT") { reply("221 bye"); break; }
