@@ -470,7 +470,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 RepositoryItemCheckEdit check = column.ColumnEdit as RepositoryItemCheckEdit;
                 DataGridViewColumn gridColumn = check != null
-                    ? (DataGridViewColumn)new DataGridViewCheckBoxColumn { TrueValue = check.ValueChecked, FalseValue = check.ValueUnchecked }
+                    ? (DataGridViewColumn)new DataGridViewCheckBoxColumn()
                     : new DataGridViewTextBoxColumn();
                 gridColumn.Tag = column;
                 gridColumn.HeaderText = column.Caption;
@@ -557,8 +557,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     displayRows.Add(-displayRows.Count - 1);
                     groupRow.ReadOnly = true;
                     groupRow.DefaultCellStyle.BackColor = SystemColors.ControlLight;
-                    if (Grid.Columns[0] is DataGridViewTextBoxColumn)
-                        groupRow.Cells[0].Value = new string(' ', level * 4) + GroupedColumns[level].Caption + ": " + Convert.ToString(keys[level]);
+                    groupRow.Tag = new string(' ', level * 4) + GroupedColumns[level].Caption + ": " + Convert.ToString(keys[level]);
                 }
                 previous = keys;
                 FillRow(Grid.Rows[Grid.Rows.Add()], dataRows[handle]);
@@ -577,7 +576,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void FillRow(DataGridViewRow row, DataRow data)
         {
             Grid.Pushing = true;
-            foreach (DataGridViewCell cell in row.Cells) cell.Value = Value(data, (GridColumn)Grid.Columns[cell.ColumnIndex].Tag);
+            foreach (DataGridViewCell cell in row.Cells)
+            {
+                GridColumn column = (GridColumn)Grid.Columns[cell.ColumnIndex].Tag;
+                RepositoryItemCheckEdit check = column.ColumnEdit as RepositoryItemCheckEdit;
+                object value = Value(data, column);
+                cell.Value = check == null ? value : Convert.ToString(value) == Convert.ToString(check.ValueChecked);
+            }
             Grid.Pushing = false;
         }
 
@@ -685,6 +690,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             DataRow row = GetDataRow(displayRows[rowIndex]);
             GridColumn column = (GridColumn)Grid.Columns[columnIndex].Tag;
             if (row == null || !row.Table.Columns.Contains(column.FieldName)) return;
+            RepositoryItemCheckEdit check = column.ColumnEdit as RepositoryItemCheckEdit;
+            if (check != null) value = true.Equals(value) ? check.ValueChecked : check.ValueUnchecked;
             if (CellValueChanging != null) CellValueChanging(this, new CellValueChangedEventArgs { RowHandle = displayRows[rowIndex], Column = column, Value = value });
             try
             {
@@ -746,6 +753,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             DoubleClick += (s, e) => view.RaiseDoubleClick();
             DataError += (s, e) => e.ThrowException = false;
             SelectionChanged += (s, e) => Invalidate();
+            // a group row: its text across the whole row
+            CellPainting += (s, e) =>
+            {
+                string text = e.RowIndex < 0 || e.ColumnIndex < 0 ? null : Rows[e.RowIndex].Tag as string;
+                if (text == null) return;
+                e.PaintBackground(e.CellBounds, false);
+                e.Graphics.SetClip(e.CellBounds);
+                TextRenderer.DrawText(e.Graphics, text, Font, new Rectangle(RowHeadersWidth - HorizontalScrollingOffset + 4, e.CellBounds.Y, 2000, e.CellBounds.Height), ForeColor, TextFormatFlags.VerticalCenter);
+                e.Graphics.ResetClip();
+                e.Handled = true;
+            };
             MouseUp += (s, e) =>
             {
                 if (e.Button != MouseButtons.Right || view.GridControl == null) return;

@@ -112,7 +112,7 @@ namespace Smtp
         private Stream Secure(Stream stream)
         {
             SslStream ssl = new SslStream(stream, false);
-            ssl.AuthenticateAsServer(certificate, false, System.Security.Authentication.SslProtocols.Tls12, false);
+            ssl.AuthenticateAsServer(certificate, false, System.Security.Authentication.SslProtocols.Tls | System.Security.Authentication.SslProtocols.Tls11 | System.Security.Authentication.SslProtocols.Tls12, false);
             return ssl;
         }
 
