@@ -100,17 +100,17 @@ namespace DevExpress.XtraBars
         public event CancelEventHandler BeforePopup;
 
         // the menu last shown, open until an entry is chosen or it is dismissed
-        public ContextMenuStrip Menu { get; private set; }
+        private ContextMenuStrip menu;
 
         public void ShowPopup(Point screenPoint)
         {
             CancelEventArgs e = new CancelEventArgs();
             if (BeforePopup != null) BeforePopup(this, e);
             if (e.Cancel) return;
-            if (Menu != null) Menu.Dispose();
-            Menu = new ContextMenuStrip();
-            ItemLinks.Fill(Menu.Items);
-            Menu.Show(screenPoint);
+            if (menu != null) menu.Dispose();
+            menu = new ContextMenuStrip();
+            ItemLinks.Fill(menu.Items);
+            menu.Show(screenPoint);
         }
 
         public void BeginInit() { }

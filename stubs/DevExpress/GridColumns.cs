@@ -222,7 +222,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
                 if (View == null) return;
                 List<GridBand> order = new List<GridBand>(View.Bands);
                 order.Remove(this);
-                order.Sort((a, b) => a.visibleIndex.CompareTo(b.visibleIndex));
+                order.Sort((a, b) => a.VisibleIndex.CompareTo(b.VisibleIndex));
                 order.Insert(System.Math.Max(0, System.Math.Min(value, order.Count)), this);
                 for (int i = 0; i < order.Count; i++) order[i].visibleIndex = i;
                 Changed();

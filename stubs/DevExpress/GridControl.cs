@@ -77,12 +77,7 @@ namespace DevExpress.XtraGrid
             List<GridColumn> columns = view.ShownColumns();
             List<object[]> rows = new List<object[]> { columns.Select(c => (object)c.Caption).ToArray() };
             rows.AddRange(view.DataRows.Select(r => columns.Select(c => r.Table.Columns.Contains(c.FieldName) ? r[c.FieldName] : null).ToArray()));
-            DevExpress.Printing.XlsxExport.Write(filePath, ViewCaptionOr(view), rows);
-        }
-
-        private static string ViewCaptionOr(BaseView view)
-        {
-            return string.IsNullOrEmpty(view.ViewCaption) ? "Sheet1" : view.ViewCaption;
+            DevExpress.Printing.XlsxExport.Write(filePath, string.IsNullOrEmpty(view.ViewCaption) ? "Sheet1" : view.ViewCaption, rows);
         }
 
         public void BeginInit() { }
@@ -104,7 +99,6 @@ namespace DevExpress.XtraGrid
 
         public bool Horizontal { get; set; } = true;
         public bool IsSplitViewVisible { get { return panel2.Visible; } }
-        public GridControl SplitChildGrid { get; private set; }
 
         public GridControl Grid
         {
@@ -124,10 +118,10 @@ namespace DevExpress.XtraGrid
             GridView view = new GridView { Name = source.Name + "_split" };
             foreach (GridColumn c in source.ShownColumns())
                 view.Columns.Add(new GridColumn { FieldName = c.FieldName, Caption = c.Caption, Width = c.Width, ColumnEdit = c.ColumnEdit, Visible = true });
-            SplitChildGrid = new GridControl { Dock = DockStyle.Fill };
-            SplitChildGrid.MainView = view;
-            SplitChildGrid.DataSource = grid.DataSource;
-            panel2.Controls.Add(SplitChildGrid);
+            GridControl second = new GridControl { Dock = DockStyle.Fill };
+            second.MainView = view;
+            second.DataSource = grid.DataSource;
+            panel2.Controls.Add(second);
             panel2.Dock = splitter.Dock = Horizontal ? DockStyle.Right : DockStyle.Bottom;
             panel2.Width = Width / 2;
             panel2.Height = Height / 2;

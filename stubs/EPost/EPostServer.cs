@@ -12,41 +12,17 @@ using System.Threading;
 
 namespace EPost
 {
-    public class EPostServer
+    public class EPostServer : Stubs.LoopbackServer
     {
-        private readonly TcpListener listener;
         private readonly string[][] addresses;
 
-        public EPostServer(int port)
+        public EPostServer(int port) : base(port)
         {
-            listener = new TcpListener(IPAddress.Loopback, port);
             addresses = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "addresses.txt"), Encoding.UTF8)
                 .Where(l => l.Trim() != "" && !l.StartsWith("#")).Select(l => l.Split('\t')).ToArray();
         }
 
-        public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
-
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        new Thread(() => Serve(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (SocketException) { }
-                catch (ObjectDisposedException) { }
-            }) { IsBackground = true }.Start();
-        }
-
-        public void Stop() { listener.Stop(); }
-
-        private void Serve(TcpClient client)
+        protected override void Serve(TcpClient client)
         {
             using (client)
             using (NetworkStream stream = client.GetStream())
@@ -83,7 +59,7 @@ namespace EPost
         }
 
         // every word of the keyword in the road-name or the lot address
-        public string Answer(string keyword)
+        private string Answer(string keyword)
         {
             string[] words = keyword.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             string[][] found = words.Length == 0 ? new string[0][] : addresses.Where(a => words.All(w => a[1].Contains(w)) || words.All(w => a[2].Contains(w))).ToArray();

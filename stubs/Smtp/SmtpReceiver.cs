@@ -13,47 +13,23 @@ using System.Threading;
 
 namespace Smtp
 {
-    public class SmtpReceiver
+    public class SmtpReceiver : Stubs.LoopbackServer
     {
-        private readonly TcpListener listener;
         private readonly bool implicitTls;
         private readonly string folder;
         private readonly X509Certificate2 certificate;
         // the message's bytes as they come, 8-bit text included
         private static readonly Encoding Bytes = Encoding.GetEncoding("ISO-8859-1");
 
-        public SmtpReceiver(int port, bool implicitTls, string folder)
+        public SmtpReceiver(int port, bool implicitTls, string folder) : base(port)
         {
             this.implicitTls = implicitTls;
             this.folder = folder;
             Directory.CreateDirectory(folder);
             certificate = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "localhost.pfx"), "localhost");
-            listener = new TcpListener(IPAddress.Loopback, port);
         }
 
-        public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
-
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        new Thread(() => Serve(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (SocketException) { }
-                catch (ObjectDisposedException) { }
-            }) { IsBackground = true }.Start();
-        }
-
-        public void Stop() { listener.Stop(); }
-
-        private void Serve(TcpClient client)
+        protected override void Serve(TcpClient client)
         {
             using (client)
             {
