@@ -12,11 +12,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum StyleIndeterminate { Unchecked, Checked, Inactive }
     public enum BorderStyles { Default, Simple, Flat, NoBorder }
-    public class SpinEventArgs : EventArgs
-    {
-        public bool IsSpinUp { get; set; }
-        public bool Handled { get; set; }
-    }
+    public class SpinEventArgs : EventArgs { }
     public delegate void SpinEventHandler(object sender, SpinEventArgs e);
 }
 
@@ -62,7 +58,7 @@ namespace DevExpress.XtraEditors
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            if (Spin != null) Spin(this, new SpinEventArgs { IsSpinUp = e.Delta > 0 });
+            if (Spin != null) Spin(this, new SpinEventArgs());
         }
     }
 

@@ -391,15 +391,12 @@ namespace DevExpress.XtraReports.UI
         public XtraReport() { PrintingSystem = new PrintingSystem(); }
 
         public string Name { get; set; } = "";
-        public string DisplayName { get; set; } = "";
         public object DataSource { get; set; }
-        public bool Landscape { get; set; }
         public PrintingSystem PrintingSystem { get; private set; }
 
         public void CreateDocument()
         {
-            Document document = new Document { Title = DisplayName != "" ? DisplayName : Name };
-            document.PageSettings.Landscape = Landscape;
+            Document document = new Document { Title = Name };
             DataTable table = DataSource is DataView ? ((DataView)DataSource).ToTable() : DataSource as DataTable;
             if (table != null)
             {
