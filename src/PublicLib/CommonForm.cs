@@ -1103,7 +1103,7 @@ namespace PublicLib
                                 m_FooterSum.Visibility = m_FooterMax.Visibility = m_FooterMin.Visibility = m_FooterCount.Visibility = m_FooterAvg.Visibility = m_FooterNone.Visibility =
                                     e.HitInfo.HitTest == GridHitTest.FooterCell ? BarItemVisibility.Always : BarItemVisibility.Never;
 
-                                if (e.HitInfo.HitTest == GridHitTest.Column) view.FocusedColumn = e.HitInfo.Column;
+                                if (e.HitInfo.HitTest == GridHitTest.Column || e.HitInfo.HitTest == GridHitTest.FooterCell) view.FocusedColumn = e.HitInfo.Column;
                                 m_SelectAllCheck.Visibility = m_SelectNoneCheck.Visibility =
                                     e.HitInfo.Column != null && view.OptionsBehavior.Editable && e.HitInfo.Column.OptionsColumn.AllowEdit && e.HitInfo.Column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
                                     && (e.HitInfo.HitTest == GridHitTest.Column || e.HitInfo.HitTest == GridHitTest.ColumnEdge) ? BarItemVisibility.Always : BarItemVisibility.Never;

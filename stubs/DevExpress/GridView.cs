@@ -258,7 +258,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 DataGridViewColumn column = Grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == value);
                 if (column == null || Grid.Rows.Count == 0) return;
                 List<DataGridViewRow> selected = Grid.SelectionMode == DataGridViewSelectionMode.FullRowSelect ? Grid.SelectedRows.Cast<DataGridViewRow>().ToList() : null;
+                List<DataGridViewCell> cells = Grid.SelectionMode == DataGridViewSelectionMode.CellSelect ? Grid.SelectedCells.Cast<DataGridViewCell>().ToList() : null;
                 Grid.CurrentCell = Grid[column.Index, Grid.CurrentCell == null ? 0 : Grid.CurrentCell.RowIndex];
+                if (cells != null) { Grid.ClearSelection(); cells.ForEach(c => c.Selected = true); }
                 if (selected == null) return;
                 Grid.ClearSelection();
                 foreach (DataGridViewRow row in selected) row.Selected = true;
@@ -749,7 +751,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             ColumnDisplayIndexChanged += (s, e) => view.OnColumnsReordered();
             ColumnWidthChanged += (s, e) => view.OnColumnResized(e.Column);
             EditingControlShowing += (s, e) => view.RaiseShownEditor();
-            KeyPress += (s, e) => view.RaiseKeyPress(e);
+            KeyPress += (s, e) => { if (e.KeyChar != '\r') view.RaiseKeyPress(e); }; // Enter reaches the view through ProcessDialogKey
             DoubleClick += (s, e) => view.RaiseDoubleClick();
             DataError += (s, e) => e.ThrowException = false;
             SelectionChanged += (s, e) => Invalidate();

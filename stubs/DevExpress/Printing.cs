@@ -177,6 +177,7 @@ namespace DevExpress.XtraPrinting
             new XElement("Document", new XAttribute("Title", document.Title),
                 new XAttribute("Landscape", document.PageSettings.Landscape),
                 new XAttribute("PaperKind", document.PageSettings.PaperKind),
+                new XAttribute("Margins", new MarginsConverter().ConvertToInvariantString(document.PageSettings.Margins)),
                 document.Rows.Select(r => new XElement("Row", r.Select(c => new XElement("Cell", c ?? "")))))
                 .Save(filePath);
         }
@@ -187,6 +188,7 @@ namespace DevExpress.XtraPrinting
             Document loaded = new Document { Title = (string)root.Attribute("Title") };
             loaded.PageSettings.Landscape = (bool)root.Attribute("Landscape");
             loaded.PageSettings.PaperKind = (PaperKind)Enum.Parse(typeof(PaperKind), (string)root.Attribute("PaperKind"));
+            loaded.PageSettings.Margins = (Margins)new MarginsConverter().ConvertFromInvariantString((string)root.Attribute("Margins"));
             loaded.Rows.AddRange(root.Elements("Row").Select(r => r.Elements("Cell").Select(c => c.Value).ToArray()));
             Document = loaded;
         }

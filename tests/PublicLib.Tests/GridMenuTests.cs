@@ -169,7 +169,7 @@ namespace PublicLib.Tests
         }
 
         [Fact]
-        public void CutThenPaste_MovesACellsTextThroughTheClipboard()
+        public void CutThenPaste_MovesACellsTextThroughTheClipboard_IntoEachSelectedCell()
         {
             form = new GridPopup();
             Focus(0, "ITEM_NM");
@@ -178,11 +178,14 @@ namespace PublicLib.Tests
             Assert.Equal(DBNull.Value, form.Table.Rows[0]["ITEM_NM"]);
             Assert.Equal("볼트", Clipboard.GetText());
 
+            form.m_MultiSelectCell.PerformClick();
+            DataGridView grid = Ui.GridOf(form.Grid);
             Focus(2, "ITEM_NM");
+            grid.CurrentCell.Selected = grid[grid.CurrentCell.ColumnIndex, 3].Selected = true;
             Ui.RightClick(form.Grid, "ITEM_NM");
             Assert.True(form.m_DataPaste.Enabled);
             form.m_DataPaste.PerformClick();
-            Assert.Equal("볼트", form.Table.Rows[2]["ITEM_NM"]);
+            Assert.Equal(new object[] { DBNull.Value, "너트", "볼트", "볼트" }, form.ColumnValues("ITEM_NM"));
         }
 
         [Fact]
@@ -230,16 +233,17 @@ namespace PublicLib.Tests
         }
 
         [Fact]
-        public void Footer_SetsTheFocusedColumnsSummary()
+        public void Footer_SetsTheClickedColumnsSummary()
         {
             form = new GridPopup();
             form.View.OptionsView.ShowFooter = true;
-            Focus(1, "QTY");
+            Focus(1, "ITEM_NM");
             Ui.RightClick(form.Grid, "QTY", footer: true);
             Assert.Equal(DevExpress.XtraBars.BarItemVisibility.Always, form.m_FooterSum.Visibility);
             Assert.Equal(DevExpress.XtraBars.BarItemVisibility.Never, form.m_SortAsc.Visibility);
             form.m_FooterSum.PerformClick();
             Assert.Equal(DevExpress.Data.SummaryItemType.Sum, form.View.Columns["QTY"].SummaryItem.SummaryType);
+            Assert.Equal(DevExpress.Data.SummaryItemType.None, form.View.Columns["ITEM_NM"].SummaryItem.SummaryType);
             Ui.RightClick(form.Grid, "QTY", footer: true);
             Assert.True(form.m_FooterSum.Down);
             form.m_FooterAvg.PerformClick();
@@ -256,7 +260,10 @@ namespace PublicLib.Tests
             Focus(0, "QTY");
             Ui.RightClick(form.Grid, "QTY");
             form.m_EnterMoveDownColumn.PerformClick();
-            typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ui.GridOf(form.Grid), new object[] { Keys.Enter });
+            // Return as it arrives: its key down, then its key press
+            DataGridView grid = Ui.GridOf(form.Grid);
+            typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
+            typeof(DataGridView).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs('\r') });
             Assert.Equal(1, form.View.FocusedRowHandle);
         }
 

@@ -61,6 +61,16 @@ namespace PublicLib.Tests
             Assert.Equal("06236", row["POST_NO"]);
             Assert.Equal("서울특별시 강남구 테헤란로 152 (역삼동)", row["ADDR1"]);
             Assert.Equal("서울특별시 강남구 역삼동 737", row["OLD_ADDR"]);
+
+            // more windows searching one after another, each answered
+            for (int i = 0; i < 3; i++)
+                using (PostNoForm another = new PostNoForm())
+                {
+                    another.Show();
+                    another.textEdit_SEARCH.Text = "대학로";
+                    Assert.Empty(Ui.Modal(another.FindProc, Ui.Answer(DialogResult.OK)));
+                    Assert.Equal("34126", ((DataTable)Ui.Field<GridControl>(another, "gridControl_GRID").DataSource).Rows[0]["POST_NO"]);
+                }
         }
 
         [Fact]

@@ -84,6 +84,12 @@ namespace PublicLib.Tests
         {
             string path = Path.Combine(folder, "items.prnx");
             CommonPreview first = ReportPreview(false, false);
+            Click(first, "simpleButton_PrintSetup", form =>
+            {
+                Ui.All(form).OfType<NumericUpDown>().Single().Value = 30;
+                form.AcceptButton.PerformClick();
+                return true;
+            });
             Click(first, "simpleButton_Save", form => Ui.ChooseFile(form, path));
             Assert.True(File.Exists(path));
 
@@ -93,6 +99,7 @@ namespace PublicLib.Tests
             Click(second, "simpleButton_Open", form => Ui.ChooseFile(form, path));
             Assert.Equal("ItemReport", DocumentOf(second).Title);
             Assert.Equal(DocumentOf(first).Rows, DocumentOf(second).Rows);
+            Assert.Equal(new System.Drawing.Printing.Margins(30, 30, 30, 30), DocumentOf(second).PageSettings.Margins);
             first.Dispose();
             second.Dispose();
         }

@@ -127,6 +127,7 @@ namespace PublicLib
                     XmlReader XMLPost = XmlReader.Create("http://openapi.epost.go.kr/postal/retrieveNewAdressAreaCdSearchAllService/retrieveNewAdressAreaCdSearchAllService/getNewAddressListAreaCdSearchAll?ServiceKey=YOUR_SERVICE_KEY&countPerPage=50&currentPage=1&srchwrd=" + txtFind);
                     DataSet ds = new DataSet();
                     ds.ReadXml(XMLPost);
+                    XMLPost.Close();
                     this.gridControl_GRID.DataSource = null;
                     if (ds.Tables.Count < 1)
                         throw new Exception("데이터셋 조회 오류");
