@@ -706,7 +706,7 @@ namespace PublicLib
                     view.BeginDataUpdate();
                     if (view.SelectedRowsCount < 2)
                     {
-                        for (int ii = 0; ii < view.RowCount; ii++)
+                        for (int ii = 0; ii < view.DataRowCount; ii++)
                         {
                             if (view.GetDataRow(ii).Table.Columns[col.FieldName].DataType == typeof(int))
                                 view.GetDataRow(ii)[col.FieldName] = 1;
@@ -743,7 +743,7 @@ namespace PublicLib
                     view.BeginDataUpdate();
                     if (view.SelectedRowsCount < 2)
                     {
-                        for (int ii = 0; ii < view.RowCount; ii++)
+                        for (int ii = 0; ii < view.DataRowCount; ii++)
                         {
                             if (view.GetDataRow(ii).Table.Columns[col.FieldName].DataType == typeof(int))
                                 view.GetDataRow(ii)[col.FieldName] = 0;
@@ -801,7 +801,8 @@ namespace PublicLib
                     if (col == null) return;
                     DataRow dr = view.GetFocusedDataRow();
                     if (dr == null) return;
-                    dr[col.FieldName] = clipboardtext;
+                    try { dr[col.FieldName] = clipboardtext; }
+                    catch (Exception ex) { MessageBox.Show(ex.Message); }
                 }
                 else
                 {
@@ -810,7 +811,8 @@ namespace PublicLib
                         if (cells[jj].Column.OptionsColumn.AllowEdit)
                         {
                             DataRow dr = view.GetDataRow(cells[jj].RowHandle);
-                            if (dr != null) dr[cells[jj].Column.FieldName] = clipboardtext;
+                            try { if (dr != null) dr[cells[jj].Column.FieldName] = clipboardtext; }
+                            catch (Exception ex) { MessageBox.Show(ex.Message); return; }
                         }
                     }
                 }
@@ -1103,7 +1105,7 @@ namespace PublicLib
                                 m_FooterSum.Visibility = m_FooterMax.Visibility = m_FooterMin.Visibility = m_FooterCount.Visibility = m_FooterAvg.Visibility = m_FooterNone.Visibility =
                                     e.HitInfo.HitTest == GridHitTest.FooterCell ? BarItemVisibility.Always : BarItemVisibility.Never;
 
-                                if (e.HitInfo.HitTest == GridHitTest.Column || e.HitInfo.HitTest == GridHitTest.FooterCell) view.FocusedColumn = e.HitInfo.Column;
+                                if (e.HitInfo.HitTest == GridHitTest.Column || e.HitInfo.HitTest == GridHitTest.ColumnEdge || e.HitInfo.HitTest == GridHitTest.FooterCell) view.FocusedColumn = e.HitInfo.Column;
                                 m_SelectAllCheck.Visibility = m_SelectNoneCheck.Visibility =
                                     e.HitInfo.Column != null && view.OptionsBehavior.Editable && e.HitInfo.Column.OptionsColumn.AllowEdit && e.HitInfo.Column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
                                     && (e.HitInfo.HitTest == GridHitTest.Column || e.HitInfo.HitTest == GridHitTest.ColumnEdge) ? BarItemVisibility.Always : BarItemVisibility.Never;

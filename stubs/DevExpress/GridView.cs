@@ -229,7 +229,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         // ---- the grid's rows ------------------------------------------------------------------------------
 
-        public int RowCount { get { return dataRows.Count; } }
+        // the rows shown, group rows among them; the data rows alone
+        public int RowCount { get { return displayRows.Count; } }
+        public int DataRowCount { get { return dataRows.Count; } }
 
         public DataRow GetDataRow(int rowHandle)
         {
@@ -309,7 +311,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             Point p = Grid.PointToClient(GridControl.PointToScreen(point));
             DataGridView.HitTestInfo hit = Grid.HitTest(p.X, p.Y);
             if (hit.ColumnIndex >= 0) info.Column = (GridColumn)Grid.Columns[hit.ColumnIndex].Tag;
-            if (hit.Type == DataGridViewHitTestType.ColumnHeader) info.HitTest = GridHitTest.Column;
+            if (hit.Type == DataGridViewHitTestType.ColumnHeader)
+                info.HitTest = Grid.GetColumnDisplayRectangle(hit.ColumnIndex, false).Right - p.X <= 3 ? GridHitTest.ColumnEdge : GridHitTest.Column;
             else if (hit.Type == DataGridViewHitTestType.Cell && displayRows[hit.RowIndex] >= 0)
             {
                 info.HitTest = GridHitTest.RowCell;

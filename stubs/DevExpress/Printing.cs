@@ -214,14 +214,14 @@ namespace DevExpress.XtraPrinting
             Console.Out.Flush();
         }
 
-        public void PrintDialog()
+        public void PrintDlg()
         {
             using (System.Windows.Forms.PrintDialog dialog = new System.Windows.Forms.PrintDialog { PrinterSettings = new PrinterSettings(), UseEXDialog = true })
                 if (dialog.ShowDialog() == DialogResult.OK) Print();
         }
 
         // the page setup dialog (Windows Forms' own needs an installed printer): paper, orientation, margins
-        public void ShowPageSetupDialog()
+        public void PageSetup()
         {
             DocumentPageSettings settings = document.PageSettings;
             using (Form dialog = new Form { Text = "Page Setup", FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(260, 150), MinimizeBox = false, MaximizeBox = false })
@@ -313,9 +313,10 @@ namespace DevExpress.XtraPrinting.Preview
             }
         }
 
+        // a report, or the printing system that was set
         public object DocumentSource
         {
-            get { return documentSource; }
+            get { return documentSource ?? printingSystem; }
             set
             {
                 documentSource = value;
@@ -409,8 +410,8 @@ namespace DevExpress.XtraReports.UI
         }
 
         public void Print() { PrintingSystem.Print(); }
-        public void PrintDialog() { PrintingSystem.PrintDialog(); }
-        public void ShowPageSetupDialog() { PrintingSystem.ShowPageSetupDialog(); }
+        public void PrintDialog() { PrintingSystem.PrintDlg(); }
+        public void ShowPageSetupDialog() { PrintingSystem.PageSetup(); }
         public void ExportToPdf(string path) { PrintingSystem.ExportToPdf(path); }
         public void ExportToXlsx(string path) { PrintingSystem.ExportToXlsx(path); }
     }

@@ -78,7 +78,7 @@ namespace PublicLib.Tests
             if (parent == null) ClearBinding(nulls); else ClearBinding(nulls, parent);
         }
 
-        public object[] ColumnValues(string field) { return Enumerable.Range(0, View.RowCount).Select(i => View.GetDataRow(i)[field]).ToArray(); }
+        public object[] ColumnValues(string field) { return Enumerable.Range(0, View.DataRowCount).Select(i => View.GetDataRow(i)[field]).ToArray(); }
     }
 
     public class GridMenuTests : IDisposable
@@ -138,6 +138,12 @@ namespace PublicLib.Tests
             form.m_SortDesc.PerformClick();
             Assert.False(form.m_SortDesc.Down);
             Assert.Equal(new object[] { 30, 10, 20, 40 }, form.ColumnValues("QTY"));
+
+            // a right click on the header's edge sorts that column, not the focused one
+            Focus(0, "ITEM_NM");
+            Ui.RightClick(form.Grid, "QTY", edge: true);
+            form.m_SortAsc.PerformClick();
+            Assert.Equal(new object[] { 10, 20, 30, 40 }, form.ColumnValues("QTY"));
         }
 
         [Fact]
@@ -166,6 +172,16 @@ namespace PublicLib.Tests
             Ui.RightClick(form.Grid, "USE_YN");
             form.m_SelectNoneCheck.PerformClick();
             Assert.Equal(new object[] { 1, 0, 1, 0 }, form.ColumnValues("USE_YN"));
+
+            // grouped: every data row, none of the group rows
+            grid.ClearSelection();
+            Ui.RightClick(form.Grid, "ITEM_GRP");
+            form.m_GroupColumn.PerformClick();
+            Ui.RightClick(form.Grid, "CHK_YN");
+            form.m_SelectAllCheck.PerformClick();
+            Assert.Equal(new object[] { "Y", "Y", "Y", "Y" }, form.ColumnValues("CHK_YN"));
+            form.m_SelectNoneCheck.PerformClick();
+            Assert.Equal(new object[] { "N", "N", "N", "N" }, form.ColumnValues("CHK_YN"));
         }
 
         [Fact]
@@ -186,6 +202,13 @@ namespace PublicLib.Tests
             Assert.True(form.m_DataPaste.Enabled);
             form.m_DataPaste.PerformClick();
             Assert.Equal(new object[] { DBNull.Value, "너트", "볼트", "볼트" }, form.ColumnValues("ITEM_NM"));
+
+            // text that a number column can't hold: a message, the value kept
+            form.m_MultiSelectNone.PerformClick();
+            Focus(1, "QTY");
+            Ui.RightClick(form.Grid, "QTY");
+            Assert.Single(Ui.Modal(form.m_DataPaste.PerformClick, Ui.Answer(DialogResult.OK)));
+            Assert.Equal(10, form.Table.Rows[1]["QTY"]);
         }
 
         [Fact]

@@ -90,6 +90,7 @@ namespace PublicLib.Tests
             Assert.Equal(new[] { "a@h1.test", "b@h1.test" }, mail.To.Mailboxes.Select(m => m.Address).ToArray());
             Assert.Equal("주문서", mail.Subject);
             Assert.Equal("홍길동", mail.From.Mailboxes.Single().Name);
+            Assert.All(mail.BodyParts.OfType<TextPart>().Where(p => !p.IsAttachment), p => Assert.Equal("주문서를 보냅니다.", p.Text));
             MimePart pdf = mail.Attachments.OfType<MimePart>().Single();
             Assert.EndsWith(".pdf", pdf.FileName);
             using (MemoryStream content = new MemoryStream())

@@ -64,9 +64,14 @@ namespace PublicLib.Tests
             view.Columns["QTY"].Caption = "수량";
             Document document = null;
             bool buttonsShown = true;
+            StringWriter printed = new StringWriter();
+            TextWriter console = Console.Out;
             Ui.Modal(() => CommonPreview.showPreview(grid, "품목 목록", true), form =>
             {
                 document = DocumentOf(form);
+                Console.SetOut(printed);
+                try { Ui.Field<SimpleButton>(form, "simpleButton_PrintD").PerformClick(); }
+                finally { Console.SetOut(console); }
                 buttonsShown = Ui.Field<SimpleButton>(form, "simpleButton_PDF").Visible || Ui.Field<SimpleButton>(form, "simpleButton_Mail").Visible;
                 form.Close();
                 return true;
@@ -77,6 +82,7 @@ namespace PublicLib.Tests
             Assert.True(document.PageSettings.Landscape);
             Assert.Equal(System.Drawing.Printing.PaperKind.A4, document.PageSettings.PaperKind);
             Assert.False(buttonsShown);
+            Assert.Contains("너트", printed.ToString());
         }
 
         [Fact]

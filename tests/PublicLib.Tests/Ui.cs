@@ -39,6 +39,7 @@ namespace PublicLib.Tests
         public override void initLayout(string nameSpace, string className, string gridView) { Calls.Add("init " + className + " " + gridView); }
         public override void EnableToolButton() { Calls.Add("enable"); }
         public override void DisableToolButton() { Calls.Add("disable"); }
+        public override void SetEnableSaveButton(bool yn) { Calls.Add("save button " + yn); }
     }
 
     internal static class Ui
@@ -121,14 +122,14 @@ namespace PublicLib.Tests
 
         public static DataGridView GridOf(GridControl grid) { return All(grid).OfType<DataGridView>().First(); }
 
-        // the user's right click on a column header, or on its footer cell
-        public static void RightClick(GridControl grid, string fieldName, bool footer = false)
+        // the user's right click on a column header, its right edge, or its footer cell
+        public static void RightClick(GridControl grid, string fieldName, bool footer = false, bool edge = false)
         {
             DataGridView dgv = GridOf(grid);
             DataGridViewColumn column = dgv.Columns.Cast<DataGridViewColumn>().First(c => ((GridColumn)c.Tag).FieldName == fieldName);
             Rectangle rect = dgv.GetCellDisplayRectangle(column.Index, -1, false);
             Control target = dgv;
-            Point point = new Point(rect.X + 5, rect.Y + 5);
+            Point point = new Point(edge ? rect.Right - 2 : rect.X + 5, rect.Y + 5);
             if (footer)
             {
                 target = grid.Controls.OfType<Panel>().First(p => p.Dock == DockStyle.Bottom);

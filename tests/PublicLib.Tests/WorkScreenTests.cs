@@ -81,7 +81,9 @@ namespace PublicLib.Tests
         public void RunWorkForm_OpensTheModulesScreenWithItsInfoTitleAndLayout()
         {
             main.Layouts.Rows.Add("H1Sample", "SampleForm", "gridView_ITEM", Layout("ITEM_NM", "QTY", 150));
-            main.Open("H1Sample", "SampleForm");
+            // the module open elsewhere for reading only
+            using (new FileStream(here + "H1Sample.dll", FileMode.Open, FileAccess.Read, FileShare.Read))
+                main.Open("H1Sample", "SampleForm");
 
             CommonMDI form = (CommonMDI)main.MdiChildren.Single();
             Assert.Equal("H1Sample.SampleForm", form.GetType().FullName);
@@ -137,6 +139,11 @@ namespace PublicLib.Tests
             Assert.Contains("disable", main.Calls);
             main.Calls.Clear();
             second.Close();
+            first.m_SAVE_YN = 1;
+            first.DataSaved = false;
+            Assert.Equal("save button True", main.Calls.Last());
+            first.DataSaved = true;
+            Assert.Equal("save button False", main.Calls.Last());
             first.Close();
             Ui.Pump();
             Assert.Equal("disable", main.Calls.Last());

@@ -151,10 +151,7 @@ namespace PublicLib
                 if (this.m_SAVE_YN == 1)
                 {
                     this.m_DataSaved = value;
-                    if (value)
-                    {
-                        ConstClass._MAIN.SetEnableSaveButton(!value);
-                    }
+                    ConstClass._MAIN.SetEnableSaveButton(!value);
                 }
             }
         }

@@ -49,6 +49,8 @@ namespace PublicLib
 
             f.simpleButton_PDF.Visible = f.simpleButton_Mail.Visible = false;
             f.ShowDialog();
+            f.Dispose();
+            m_printment.PrintingSystem.Dispose();
         }
 
         public int m_MailType = 0;
@@ -100,7 +102,7 @@ namespace PublicLib
             simpleButton_Print.Click += (sender, e) =>
             {
                 if (this.documentViewer_Preview.DocumentSource == null) return;
-                (this.documentViewer_Preview.DocumentSource as XtraReport).PrintDialog();
+                this.documentViewer_Preview.PrintingSystem.PrintDlg();
             };
             #endregion
 
@@ -111,7 +113,7 @@ namespace PublicLib
             simpleButton_PrintD.Click += (sender, e) =>
             {
                 if (this.documentViewer_Preview.DocumentSource == null) return;
-                (this.documentViewer_Preview.DocumentSource as XtraReport).Print();
+                this.documentViewer_Preview.PrintingSystem.Print();
             };
             #endregion
 
@@ -122,7 +124,7 @@ namespace PublicLib
             simpleButton_PrintSetup.Click += (sender, e) =>
             {
                 if (this.documentViewer_Preview.DocumentSource == null) return;
-                (this.documentViewer_Preview.DocumentSource as XtraReport).ShowPageSetupDialog();
+                this.documentViewer_Preview.PrintingSystem.PageSetup();
             };
             #endregion
 
@@ -167,7 +169,7 @@ namespace PublicLib
                 SaveFileDialog dlg = new SaveFileDialog(); dlg.Title = "엑셀 저장"; dlg.Filter = "Excel 파일|*.xlsx";
                 if (dlg.ShowDialog() != DialogResult.OK) return;
 
-                (this.documentViewer_Preview.DocumentSource as XtraReport).ExportToXlsx(dlg.FileName);
+                this.documentViewer_Preview.PrintingSystem.ExportToXlsx(dlg.FileName);
                 if (MessageBox.Show("엑셀 파일을 확인하시겠습니까?", "파일실행", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
 
                 System.Diagnostics.Process.Start(dlg.FileName);
@@ -224,6 +226,7 @@ namespace PublicLib
                         XtraMessageBox.Show(filename);
 
                         SendMail(this, form, filename);
+                        System.IO.File.Delete(filename);
                     }
                     
                 }
@@ -253,7 +256,7 @@ namespace PublicLib
         public static void SendMail(Control owner, EMailForm form, string filename)
         {
                         AegisImplicitMail.MimeMailMessage mail = new AegisImplicitMail.MimeMailMessage();
-                        mail.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(form.textEdit_Subject.Text.Trim(), Encoding.UTF8, "text/html"));
+                        mail.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(form.memoEdit_Contents.Text.Trim(), Encoding.UTF8, "text/plain"));
                         mail.IsBodyHtml = false;
                         mail.Body = form.memoEdit_Contents.Text.Trim();
                         mail.BodyEncoding = Encoding.UTF8;
@@ -298,6 +301,8 @@ namespace PublicLib
                             smtp.DeliveryMethod = SmtpDeliveryMethod.Network; //네트워크
                             smtp.Credentials = new NetworkCredential(id, password);
                             smtp.Send(mail);
+                            smtp.Dispose();
+                            owner.Cursor = Cursors.Arrow;
                             XtraMessageBox.Show("메일을 발송하였습니다.");
                         }
                         else
@@ -321,6 +326,7 @@ namespace PublicLib
                             };
                             smtp.SendMail(mail);
                         }
+                        mail.Dispose();
         }
 
         public void SetH1Report(XtraReport report)

@@ -106,6 +106,7 @@ namespace PublicLib
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                e.Cancel = true;
             }
         }
     }

@@ -124,10 +124,10 @@ namespace PublicLib
                 this.Cursor = Cursors.WaitCursor;
                 using (System.Net.WebClient webConnect = new System.Net.WebClient())
                 {
-                    XmlReader XMLPost = XmlReader.Create("http://openapi.epost.go.kr/postal/retrieveNewAdressAreaCdSearchAllService/retrieveNewAdressAreaCdSearchAllService/getNewAddressListAreaCdSearchAll?ServiceKey=YOUR_SERVICE_KEY&countPerPage=50&currentPage=1&srchwrd=" + txtFind);
+                    XmlReader XMLPost = XmlReader.Create("http://openapi.epost.go.kr/postal/retrieveNewAdressAreaCdSearchAllService/retrieveNewAdressAreaCdSearchAllService/getNewAddressListAreaCdSearchAll?ServiceKey=YOUR_SERVICE_KEY&countPerPage=50&currentPage=1&srchwrd=" + Uri.EscapeDataString(txtFind));
                     DataSet ds = new DataSet();
-                    ds.ReadXml(XMLPost);
-                    XMLPost.Close();
+                    try { ds.ReadXml(XMLPost); }
+                    finally { XMLPost.Close(); }
                     this.gridControl_GRID.DataSource = null;
                     if (ds.Tables.Count < 1)
                         throw new Exception("데이터셋 조회 오류");

@@ -22,7 +22,7 @@ namespace PublicLib
             if (!File.Exists(workModulePath))
                 throw new Exception("해당 메뉴의 실행파일이 존재하지 않습니다.\r\n\r\n실행파일: " + workModulePath);
 
-            FileStream fs = new FileStream(workModulePath, FileMode.Open);
+            FileStream fs = new FileStream(workModulePath, FileMode.Open, FileAccess.Read);
 
             byte[] byteArray = new byte[fs.Length];
             int readLen = (int)fs.Length;
