@@ -1041,7 +1041,7 @@ namespace PublicLib
                         view.MouseWheel += delegate (object sender, MouseEventArgs e) {
                             if (e.Delta > 0) view.TopRowIndex--; else view.TopRowIndex++;
                         };
-                        view.ShownEditor += delegate (object sh1, EventArgs se1) {
+                        view.ShownEditor += delegate (object sender, EventArgs e) {
                             if (view.ActiveEditor == null) return;
                             if (view.ActiveEditor is DevExpress.XtraEditors.TextEdit)
                             {
@@ -1079,7 +1079,7 @@ namespace PublicLib
                         view.OptionsSelection.MultiSelect = true;
                         view.OptionsSelection.MultiSelectMode = GridMultiSelectMode.RowSelect;
                         view.RowCellStyle += delegate (object sender, RowCellStyleEventArgs e) {
-                            DevExpress.Skins.Skin currentSkin = DevExpress.Skins.CommonSkins.GetSkin(((DevExpress.XtraGrid.GridControl)grid).LookAndFeel.ActiveLookAndFeel);
+                            DevExpress.Skins.Skin currentSkin = DevExpress.Skins.CommonSkins.GetSkin(grid.LookAndFeel.ActiveLookAndFeel);
                             Color color = currentSkin.Colors.GetColor("Highlight");
                             e.Appearance.BackColor = view.IsCellSelected(e.RowHandle, e.Column) ? color : e.Appearance.BackColor;
                         };
@@ -1179,7 +1179,7 @@ namespace PublicLib
             if (!ConstClass._LOCALE_MODE) return;
             Text = LangClass.GetString(this, GetType().Name, GetType().Name);
         }
-        private void setDiaplayPrnno(GridControl grid)
+        private void setDisplayPrnno(GridControl grid)
         {
             for (int ii = 0; ii < grid.Views.Count; ii++)
                 if (grid.Views[ii] is GridView) (grid.Views[ii] as GridView).CustomDrawCell += delegate (object sender, DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventArgs e) {
@@ -1190,7 +1190,7 @@ namespace PublicLib
         {
             for (int ii = 0; ii < control.Controls.Count; ii++)
             {
-                if (control.Controls[ii] is GridControl) setDiaplayPrnno(control.Controls[ii] as GridControl);
+                if (control.Controls[ii] is GridControl) setDisplayPrnno(control.Controls[ii] as GridControl);
                 else
                     setPrnno(control.Controls[ii]);
             }
@@ -1199,7 +1199,7 @@ namespace PublicLib
         {
             for (int ii = 0; ii < this.Controls.Count; ii++)
             {
-                if (this.Controls[ii] is GridControl) setDiaplayPrnno(this.Controls[ii] as GridControl);
+                if (this.Controls[ii] is GridControl) setDisplayPrnno(this.Controls[ii] as GridControl);
                 else
                     setPrnno(this.Controls[ii]);
             }

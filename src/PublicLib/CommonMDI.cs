@@ -82,8 +82,8 @@ namespace PublicLib
                 {
                     if (control.GetType().ToString() == "DevExpress.XtraGrid.GridControl")
                     {
-                        DevExpress.XtraGrid.GridControl control2 = (DevExpress.XtraGrid.GridControl)control;
-                        UtilClass.DevGetGridInfo((DevExpress.XtraGrid.Views.Grid.GridView)control2.MainView);
+                        DevExpress.XtraGrid.GridControl grid = (DevExpress.XtraGrid.GridControl)control;
+                        UtilClass.DevGetGridInfo((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView);
                     }
                 }
             }
@@ -183,13 +183,11 @@ namespace PublicLib
             DataTable dtChange;
             if (dataSource is DataTable)
             {
-                DataTable dataTable = (dataSource as DataTable);
-                dtChange = dataTable.GetChanges();
+                dtChange = (dataSource as DataTable).GetChanges();
             }
             else if (dataSource is DataView)
             {
-                DataView dataView = (dataSource as DataView);
-                dtChange = dataView.Table.GetChanges();
+                dtChange = (dataSource as DataView).Table.GetChanges();
             }
             else
                 return false;

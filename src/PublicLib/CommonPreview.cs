@@ -27,30 +27,30 @@ namespace PublicLib
         {
             CommonPreview f = new CommonPreview(title, false, false);
 
-            PrintableComponentLink m_printment = new PrintableComponentLink(new PrintingSystem());
+            PrintableComponentLink printLink = new PrintableComponentLink(new PrintingSystem());
 
             grid.MainView.ViewCaption = title;
-            m_printment.Component = grid;
-            m_printment.Landscape = landscapeYN;
+            printLink.Component = grid;
+            printLink.Landscape = landscapeYN;
 
-            f.documentViewer_Preview.PrintingSystem = m_printment.PrintingSystem;
+            f.documentViewer_Preview.PrintingSystem = printLink.PrintingSystem;
 
-            m_printment.PaperKind = System.Drawing.Printing.PaperKind.A4;
+            printLink.PaperKind = System.Drawing.Printing.PaperKind.A4;
 
-            PageHeaderFooter m_pageHeader = m_printment.PageHeaderFooter as PageHeaderFooter;
-            if (m_pageHeader != null)
+            PageHeaderFooter pageHeader = printLink.PageHeaderFooter as PageHeaderFooter;
+            if (pageHeader != null)
             {
-                m_pageHeader.Header.Content.Clear();
-                m_pageHeader.Header.Content.AddRange(new string[] { "", title, "" });
-                m_pageHeader.Header.LineAlignment = BrickAlignment.Center;
+                pageHeader.Header.Content.Clear();
+                pageHeader.Header.Content.AddRange(new string[] { "", title, "" });
+                pageHeader.Header.LineAlignment = BrickAlignment.Center;
             }
 
-            m_printment.CreateDocument();
+            printLink.CreateDocument();
 
             f.simpleButton_PDF.Visible = f.simpleButton_Mail.Visible = false;
             f.ShowDialog();
             f.Dispose();
-            m_printment.PrintingSystem.Dispose();
+            printLink.PrintingSystem.Dispose();
         }
 
         public int m_MailType = 0;
