@@ -14,7 +14,7 @@ namespace PublicLib
         private void InitializeComponent()
         {
             base.SuspendLayout();
-            base.ClientSize = new Size(0x11c, 0x105);
+            base.ClientSize = new Size(284, 261);
             base.Name = "CommonPopup";
             base.ResumeLayout(false);
         }

@@ -122,27 +122,24 @@ namespace PublicLib
                     return;
                 }
                 this.Cursor = Cursors.WaitCursor;
-                using (System.Net.WebClient webConnect = new System.Net.WebClient())
+                XmlReader XMLPost = XmlReader.Create("http://openapi.epost.go.kr/postal/retrieveNewAdressAreaCdSearchAllService/retrieveNewAdressAreaCdSearchAllService/getNewAddressListAreaCdSearchAll?ServiceKey=YOUR_SERVICE_KEY&countPerPage=50&currentPage=1&srchwrd=" + Uri.EscapeDataString(txtFind));
+                DataSet ds = new DataSet();
+                try { ds.ReadXml(XMLPost); }
+                finally { XMLPost.Close(); }
+                this.gridControl_GRID.DataSource = null;
+                if (ds.Tables.Count < 1)
+                    throw new Exception("데이터셋 조회 오류");
+                if (ds.Tables.Count > 1)
                 {
-                    XmlReader XMLPost = XmlReader.Create("http://openapi.epost.go.kr/postal/retrieveNewAdressAreaCdSearchAllService/retrieveNewAdressAreaCdSearchAllService/getNewAddressListAreaCdSearchAll?ServiceKey=YOUR_SERVICE_KEY&countPerPage=50&currentPage=1&srchwrd=" + Uri.EscapeDataString(txtFind));
-                    DataSet ds = new DataSet();
-                    try { ds.ReadXml(XMLPost); }
-                    finally { XMLPost.Close(); }
-                    this.gridControl_GRID.DataSource = null;
-                    if (ds.Tables.Count < 1)
-                        throw new Exception("데이터셋 조회 오류");
-                    if (ds.Tables.Count > 1)
-                    {
-                        DataTable table = ds.Tables["newAddressListAreaCdSearchAll"];
-                        //추가 후 표시
-                        table.Columns.Add(new DataColumn("SEL_FIELD", typeof(bool)));
-                        table.Columns["zipNo"].ColumnName = "POST_NO";
-                        table.Columns["lnmAdres"].ColumnName = "ADDR1";
-                        table.Columns["rnAdres"].ColumnName = "OLD_ADDR";
-                        this.gridControl_GRID.DataSource = table;
-                        this.gridControl_GRID.Focus();
-                        this.gridView_GRID.Focus();
-                    }
+                    DataTable table = ds.Tables["newAddressListAreaCdSearchAll"];
+                    //추가 후 표시
+                    table.Columns.Add(new DataColumn("SEL_FIELD", typeof(bool)));
+                    table.Columns["zipNo"].ColumnName = "POST_NO";
+                    table.Columns["lnmAdres"].ColumnName = "ADDR1";
+                    table.Columns["rnAdres"].ColumnName = "OLD_ADDR";
+                    this.gridControl_GRID.DataSource = table;
+                    this.gridControl_GRID.Focus();
+                    this.gridView_GRID.Focus();
                 }
                 this.Cursor = Cursors.Arrow;
             }
